@@ -1,0 +1,4 @@
+namespace ImageFx {
+	using System.Runtime.InteropServices.ComTypes;
+	using System.Runtime.CompilerServices;
+}

@@ -1,0 +1,46 @@
+namespace ImageFx {
+	using System;
+	using System.Reflection;
+	using System.Runtime.InteropServices;
+	using System.Collections;
+	using System.Runtime.InteropServices.ComTypes;
+	using System.Runtime.CompilerServices;
+	
+	internal sealed partial class _IImageObjEvents_EventProvider : _IImageObjEvents_Event, IDisposable {
+		private UCOMIConnectionPointContainer m_ConnectionPointContainer;
+		private ArrayList m_aEventSinkHelpers;
+		private UCOMIConnectionPoint m_ConnectionPoint;
+		private void Init() {
+			UCOMIConnectionPoint pCP = null;
+			// Interface ID of the event source, given as raw bytes; it must match the events
+			// interface the component exposes.
+			Guid iIID = new Guid(new byte[] { 132, 227, 160, 25, 97, 35, 215, 64, 158, 210, 73, 164, 157, 78, 20, 121 });
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref iIID, out pCP);
+			this.m_ConnectionPoint = (UCOMIConnectionPoint)pCP;
+			this.m_aEventSinkHelpers = new ArrayList();
+		}
+
+		/// <summary>
+		/// Only stores the container; the cast throws if the object lacks
+		/// UCOMIConnectionPointContainer, and the lookup waits for Init.
+		/// </summary>
+		public _IImageObjEvents_EventProvider(object conpoint_container) {
+			this.m_ConnectionPointContainer = (UCOMIConnectionPointContainer)conpoint_container;
+		}
+
+		public void Dispose() {
+			typeof(object).GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(this, null);
+			// Stops the collector from running the finalizer again.
+			GC.SuppressFinalize(this);
+		}
+	}
+
+	[ClassInterface(ClassInterfaceType.None)]
+	public sealed class _IImageObjEvents_SinkHelper : _IImageObjEvents {
+		public int m_dwCookie;
+
+		internal _IImageObjEvents_SinkHelper() {
+			this.m_dwCookie = 0;
+		}
+	}
+}
