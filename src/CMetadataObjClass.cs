@@ -11,6 +11,7 @@ namespace ImageFx {
 	[ComImport]
 	public class CMetadataObjClass : IMetadataObj, CMetadataObj {
 		[DispId(1)]
+		[MethodImpl(MethodImplOptions.InternalCall)]
 		public extern virtual void ParseFile([In, MarshalAs(UnmanagedType.BStr)] string strFile);
 	}
 }
