@@ -49,7 +49,7 @@ namespace ImageFx.Tests {
 
 		[Fact]
 		public void NewImageFillMeanAndClear() {
-			var image = NewImage(3, 2, MakeColor(10, 20, 30));
+			var image = NewImage(3, 2, new CImageObj().MakeColor(10, 20, 30));
 			Assert.Equal(0x1E140A, image.GetPixelColor(2, 1));
 			Assert.Equal(20, image.Mean());
 			image.Fill(White);
@@ -57,8 +57,6 @@ namespace ImageFx.Tests {
 			image.Clear();
 			Assert.ThrowsAny<Exception>(() => image.Mean());
 		}
-
-		static int MakeColor(int red, int green, int blue) => new CImageObj().MakeColor(red, green, blue);
 
 		[Fact]
 		public void FlipRotateCropResizeAndThumbnail() {

@@ -15,7 +15,7 @@ namespace ImageFxServer {
 	[ComVisible(true)]
 	public class ImageObj : IImageObj {
 		/// <summary>The copies that GetHBitmap hands out; a handle is the 1-based index.</summary>
-		public static readonly List<Bitmap> HBitmaps = new List<Bitmap>();
+		static readonly List<Bitmap> hBitmaps = new List<Bitmap>();
 		static readonly Random random = new Random();
 		public Bitmap Image;
 		Tiff tiff;
@@ -70,6 +70,11 @@ namespace ImageFxServer {
 					pixels[y * width + x] = argb;
 				}
 		});
+
+		/// <summary>Maps each channel of each pixel through f.</summary>
+		void MapEach(Func<int, double> f) => Map((r, g, b) => new[] { f(r), f(g), f(b) });
+
+		static bool Near(Color color, Color other, int threshold) => Math.Abs(color.R - other.R) <= threshold && Math.Abs(color.G - other.G) <= threshold && Math.Abs(color.B - other.B) <= threshold;
 
 		static Func<int[], double> Kernel(double offset, params int[] kernel) => window => offset + window.Select((v, n) => v * kernel[n]).Sum();
 
@@ -178,17 +183,16 @@ namespace ImageFxServer {
 				for (int y = Math.Max(0, -Y); y < sourceHeight && Y + y < height; y++)
 					for (int x = Math.Max(0, -X); x < sourceWidth && X + x < width; x++) {
 						Color s = Color.FromArgb(source[y * sourceWidth + x]), d = Color.FromArgb(pixels[(Y + y) * width + X + x]);
-						if (nTransColor != -1 && Math.Abs(s.R - trans.R) <= nTransThreshold && Math.Abs(s.G - trans.G) <= nTransThreshold && Math.Abs(s.B - trans.B) <= nTransThreshold)
-							continue;
-						pixels[(Y + y) * width + X + x] = Color.FromArgb(d.A, d.R + (s.R - d.R) * nOpacity / 100, d.G + (s.G - d.G) * nOpacity / 100, d.B + (s.B - d.B) * nOpacity / 100).ToArgb();
+						if (nTransColor == -1 || !Near(s, trans, nTransThreshold))
+							pixels[(Y + y) * width + X + x] = Color.FromArgb(d.A, d.R + (s.R - d.R) * nOpacity / 100, d.G + (s.G - d.G) * nOpacity / 100, d.B + (s.B - d.B) * nOpacity / 100).ToArgb();
 					}
 			}));
 		}
 
 		public int GetHBitmap() {
-			lock (HBitmaps) {
-				HBitmaps.Add(new Bitmap(Held));
-				return HBitmaps.Count;
+			lock (hBitmaps) {
+				hBitmaps.Add(new Bitmap(Held));
+				return hBitmaps.Count;
 			}
 		}
 
@@ -232,14 +236,13 @@ namespace ImageFxServer {
 
 		public void GrayScale() => Map((r, g, b) => new double[] { Gray(r, g, b), Gray(r, g, b), Gray(r, g, b) });
 
-		public void Negative() => Map((r, g, b) => new double[] { 255 - r, 255 - g, 255 - b });
+		public void Negative() => MapEach(v => 255 - v);
 
 		public void Sepia(int nParam1, int nParam2) => Map((r, g, b) => new double[] { Gray(r, g, b) + 2 * nParam1, Gray(r, g, b) + nParam1, Gray(r, g, b) - nParam2 });
 
 		public void ReplaceColor(int oldColor, int nThreshold, int newColor) {
 			Color old = ToColor(oldColor), replacement = ToColor(newColor);
-			Map((r, g, b) => Math.Abs(r - old.R) <= nThreshold && Math.Abs(g - old.G) <= nThreshold && Math.Abs(b - old.B) <= nThreshold
-				? new double[] { replacement.R, replacement.G, replacement.B } : new double[] { r, g, b });
+			Map((r, g, b) => Near(Color.FromArgb(r, g, b), old, nThreshold) ? new double[] { replacement.R, replacement.G, replacement.B } : new double[] { r, g, b });
 		}
 
 		public void Colorize(int Hue, int Sat, float fBlend) {
@@ -255,37 +258,25 @@ namespace ImageFxServer {
 			});
 		}
 
-		public void Light(int bright, int contrast) {
-			Func<int, double> light = v => (v - 128) * (100 + contrast) / 100.0 + 128 + bright;
-			Map((r, g, b) => new[] { light(r), light(g), light(b) });
-		}
+		public void Light(int bright, int contrast) => MapEach(v => (v - 128) * (100 + contrast) / 100.0 + 128 + bright);
 
-		public void Gamma(float fGamma) {
-			Func<int, double> gamma = v => 255 * Math.Pow(v / 255.0, 1 / fGamma);
-			Map((r, g, b) => new[] { gamma(r), gamma(g), gamma(b) });
-		}
+		public void Gamma(float fGamma) => MapEach(v => 255 * Math.Pow(v / 255.0, 1 / fGamma));
 
 		public void Threshold(int nLevel) => Map((r, g, b) => Enumerable.Repeat(Gray(r, g, b) >= nLevel ? 255.0 : 0, 3).ToArray());
 
-		public void DecreaseBpp(int nBit, int errordiffusion) {
-			double step = 255.0 / ((1 << nBit) - 1), spread = errordiffusion != 0 ? 1 / 16.0 : 0;
-			Pixels((pixels, width, height) => {
-				var values = pixels.SelectMany(p => new double[] { p >> 16 & 0xFF, p >> 8 & 0xFF, p & 0xFF }).ToArray();
+		public void DecreaseBpp(int nBit, int errordiffusion) => Pixels((pixels, width, height) => {
+			double step = 255.0 / ((1 << nBit) - 1);
+			for (int shift = 0; shift < 24; shift += 8) {
+				var values = pixels.Select(p => (double)(p >> shift & 0xFF)).ToArray();
 				for (int i = 0; i < values.Length; i++) {
-					int x = i / 3 % width, y = i / 3 / width;
-					double level = Math.Round(Math.Max(0, Math.Min(255, values[i])) / step) * step, error = (values[i] - level) * spread;
-					values[i] = level;
-					if (x + 1 < width) values[i + 3] += 7 * error;
-					if (y + 1 < height) {
-						if (x > 0) values[i + 3 * width - 3] += 3 * error;
-						values[i + 3 * width] += 5 * error;
-						if (x + 1 < width) values[i + 3 * width + 3] += error;
-					}
+					double level = Math.Round(Clamp(values[i]) / step) * step, error = errordiffusion != 0 ? (values[i] - level) / 16 : 0;
+					pixels[i] = pixels[i] & ~(0xFF << shift) | Clamp(level) << shift;
+					foreach (var (dx, dy, weight) in new[] { (1, 0, 7), (-1, 1, 3), (0, 1, 5), (1, 1, 1) })
+						if (i % width + dx >= 0 && i % width + dx < width && i / width + dy < height)
+							values[i + dy * width + dx] += weight * error;
 				}
-				for (int n = 0; n < pixels.Length; n++)
-					pixels[n] = pixels[n] & unchecked((int)0xFF000000) | Clamp(values[3 * n]) << 16 | Clamp(values[3 * n + 1]) << 8 | Clamp(values[3 * n + 2]);
-			});
-		}
+			}
+		});
 
 		public void Sharpen() => Window(3, Kernel(0, 0, -1, 0, -1, 5, -1, 0, -1, 0));
 
@@ -307,6 +298,6 @@ namespace ImageFxServer {
 				pixels[i] = source[Clamp(i / width + random.Next(-radius, radius + 1), height) * width + Clamp(i % width + random.Next(-radius, radius + 1), width)];
 		});
 
-		public void Noise(int level) => Map((r, g, b) => new double[] { r + random.Next(-level, level + 1), g + random.Next(-level, level + 1), b + random.Next(-level, level + 1) });
+		public void Noise(int level) => MapEach(v => v + random.Next(-level, level + 1));
 	}
 }
