@@ -1,6 +1,5 @@
 namespace ImageFx.Tests {
 	using System;
-	using System.Runtime.InteropServices;
 	using ImageFxServer;
 	using Xunit;
 
@@ -10,7 +9,7 @@ namespace ImageFx.Tests {
 		[Fact]
 		public void DrawingLeavesBlackWhereItRunsAndNeedsBeginPaint() {
 			var canvas = new CCanvasObj();
-			var surface = ((CanvasObj)Marshal.GetObjectForIUnknown(Marshal.GetIUnknownForObject(canvas))).Surface;
+			var surface = ImageTests.Unwrap<CanvasObj>(canvas).Surface;
 			Assert.ThrowsAny<Exception>(() => canvas.DrawLine(10, 10, 100, 10));
 			canvas.BeginPaint();
 			canvas.DrawLine(10, 10, 100, 10);

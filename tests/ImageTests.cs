@@ -18,7 +18,10 @@ namespace ImageFx.Tests {
 			return image;
 		}
 
-		internal static Bitmap Held(CImageObj image) => ((ImageObj)Marshal.GetObjectForIUnknown(Marshal.GetIUnknownForObject(image))).Image;
+		/// <summary>The stand-in behind a COM object.</summary>
+		internal static T Unwrap<T>(object rcw) => (T)Marshal.GetObjectForIUnknown(Marshal.GetIUnknownForObject(rcw));
+
+		static Bitmap Held(CImageObj image) => Unwrap<ImageObj>(image).Image;
 
 		static string TempFile(string extension) => Path.Combine(Path.GetTempPath(), Guid.NewGuid() + extension);
 

@@ -1,7 +1,6 @@
 namespace ImageFx.Tests {
 	using System.Drawing;
 	using System.IO;
-	using System.Runtime.InteropServices;
 	using ImageFxServer;
 	using Xunit;
 
@@ -11,7 +10,7 @@ namespace ImageFx.Tests {
 		[Fact]
 		public void ParseFileReadsEachFilesSizeAndFailsOnAMissingFile() {
 			var metadata = new CMetadataObj();
-			var server = (MetadataObj)Marshal.GetObjectForIUnknown(Marshal.GetIUnknownForObject(metadata));
+			var server = ImageTests.Unwrap<MetadataObj>(metadata);
 			foreach (var size in new[] { new Size(40, 30), new Size(7, 90) }) {
 				var path = Path.GetTempFileName() + ".png";
 				using (var bitmap = new Bitmap(size.Width, size.Height)) bitmap.Save(path);
