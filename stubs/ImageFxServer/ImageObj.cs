@@ -234,11 +234,14 @@ namespace ImageFxServer {
 			tiff = null;
 		}
 
-		public void GrayScale() => Map((r, g, b) => new double[] { Gray(r, g, b), Gray(r, g, b), Gray(r, g, b) });
+		public void GrayScale() => Map((r, g, b) => Enumerable.Repeat((double)Gray(r, g, b), 3).ToArray());
 
 		public void Negative() => MapEach(v => 255 - v);
 
-		public void Sepia(int nParam1, int nParam2) => Map((r, g, b) => new double[] { Gray(r, g, b) + 2 * nParam1, Gray(r, g, b) + nParam1, Gray(r, g, b) - nParam2 });
+		public void Sepia(int nParam1, int nParam2) => Map((r, g, b) => {
+			int gray = Gray(r, g, b);
+			return new double[] { gray + 2 * nParam1, gray + nParam1, gray - nParam2 };
+		});
 
 		public void ReplaceColor(int oldColor, int nThreshold, int newColor) {
 			Color old = ToColor(oldColor), replacement = ToColor(newColor);
