@@ -5,12 +5,12 @@ namespace ImageFx
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// TypeLibType 0x1040 marks the interface dual and dispatchable, so callers can bind early
+    /// TypeLibType marks the interface dual and dispatchable, so callers can bind early
     /// through the vtable or late through IDispatch. Members must stay in this order, because the
     /// runtime maps each declared method to the next vtable slot and reordering shifts every call
     /// onto the wrong native method.
     /// </summary>
-    [ComImport, Guid("9B1046D5-47AA-4291-9E8E-83AEF58E5F42"), TypeLibType(0x1040)]
+    [ComImport, Guid("9B1046D5-47AA-4291-9E8E-83AEF58E5F42"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public interface IImageObj
     {
         [DispId(1), MethodImpl(MethodImplOptions.InternalCall)]
@@ -127,7 +127,7 @@ namespace ImageFx
         void CloseMultipageTiff();
     }
 
-    [ComImport, TypeLibType(0x1040), Guid("B1CB35DC-CA61-48D9-BE69-4BD87490ED52")]
+    [ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("B1CB35DC-CA61-48D9-BE69-4BD87490ED52")]
     public interface IMetadataObj
     {
         [DispId(1), MethodImpl(MethodImplOptions.InternalCall)]
