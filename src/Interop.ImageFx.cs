@@ -41,26 +41,26 @@ namespace ImageFx
         /// The DispIds have gaps here and further down, so a new member's DispId cannot be taken
         /// from its position. Copy the value the component itself registers.
         /// </summary>
-        [DispId(0x15), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(21), MethodImpl(MethodImplOptions.InternalCall)]
         void ReplaceColor([In] int oldColor, [In] int nThreshold, [In] int newColor);
-        [DispId(0x16), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(22), MethodImpl(MethodImplOptions.InternalCall)]
         void Resize([In] int newWidth, [In] int newHeight);
-        [DispId(0x17), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(23), MethodImpl(MethodImplOptions.InternalCall)]
         void Thumbnail([In] int newWidth, [In] int newHeight, [In] int fillColor);
         /// <summary>
         /// UnmanagedType.Struct marshals the return as a VARIANT, so the result arrives boxed as
         /// object and needs a cast or inspection before use.
         /// </summary>
-        [DispId(0x1A), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(26), MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Struct)]
         object SaveBinary([In, MarshalAs(UnmanagedType.BStr)] string strFile);
         /// <summary>
         /// Blob is sent as a VARIANT, so any value converts without a compile-time type check. The
         /// native side decides which contents it accepts.
         /// </summary>
-        [DispId(0x1B), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(27), MethodImpl(MethodImplOptions.InternalCall)]
         void LoadBinary([In, MarshalAs(UnmanagedType.BStr)] string strFile, [In, MarshalAs(UnmanagedType.Struct)] object Blob);
-        [DispId(0x1C), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(28), MethodImpl(MethodImplOptions.InternalCall)]
         void Clear();
         [DispId(30), MethodImpl(MethodImplOptions.InternalCall)]
         int MakeColor([In] int Red, [In] int Green, [In] int Blue);
@@ -68,62 +68,62 @@ namespace ImageFx
         /// pImage is passed as an IDispatch pointer, so it must be a COM object that exposes
         /// IDispatch, such as the object returned by Clone.
         /// </summary>
-        [DispId(0x1F), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(31), MethodImpl(MethodImplOptions.InternalCall)]
         void DrawImage([In] int X, [In] int Y, [In, MarshalAs(UnmanagedType.IDispatch)] object pImage, [In] int nOpacity, [In] int nTransColor, [In] int nTransThreshold);
-        [DispId(0x21), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(33), MethodImpl(MethodImplOptions.InternalCall)]
         void Colorize([In] int Hue, [In] int Sat, [In] float fBlend);
-        [DispId(0x22), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(34), MethodImpl(MethodImplOptions.InternalCall)]
         void Light([In] int bright, [In] int contrast);
-        [DispId(0x23), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(35), MethodImpl(MethodImplOptions.InternalCall)]
         void Gamma([In] float fGamma);
-        [DispId(0x24), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(36), MethodImpl(MethodImplOptions.InternalCall)]
         void Threshold([In] int nLevel);
-        [DispId(0x25), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(37), MethodImpl(MethodImplOptions.InternalCall)]
         void Erode([In] int kSize);
-        [DispId(0x26), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(38), MethodImpl(MethodImplOptions.InternalCall)]
         void Dilate([In] int kSize);
-        [DispId(0x27), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(39), MethodImpl(MethodImplOptions.InternalCall)]
         void Edge([In] int kSize);
         [DispId(40), MethodImpl(MethodImplOptions.InternalCall)]
         void Jitter([In] int radius);
-        [DispId(0x29), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(41), MethodImpl(MethodImplOptions.InternalCall)]
         void Noise([In] int level);
-        [DispId(0x2A), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(42), MethodImpl(MethodImplOptions.InternalCall)]
         void Median([In] int kSize);
-        [DispId(0x2B), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(43), MethodImpl(MethodImplOptions.InternalCall)]
         void Emboss();
-        [DispId(0x2C), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(44), MethodImpl(MethodImplOptions.InternalCall)]
         void DecreaseBpp([In] int nBit, [In] int errordiffusion);
-        [DispId(0x2D), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(45), MethodImpl(MethodImplOptions.InternalCall)]
         int GetPixelColor([In] int X, [In] int Y);
         /// <summary>
         /// The copy comes back as an IDispatch-backed object. Casting it to IImageObj goes through
         /// QueryInterface on the runtime callable wrapper.
         /// </summary>
-        [DispId(0x2E), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(46), MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.IDispatch)]
         object Clone();
         /// <summary>
         /// The handle is returned as a 32-bit int, so callers convert it themselves before passing
         /// it to APIs that take IntPtr.
         /// </summary>
-        [DispId(0x2F), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(47), MethodImpl(MethodImplOptions.InternalCall)]
         int GetHBitmap();
         [DispId(50), MethodImpl(MethodImplOptions.InternalCall)]
         void newImage([In] int nWidth, [In] int nHeight, [In] int nColor);
-        [DispId(0x33), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(51), MethodImpl(MethodImplOptions.InternalCall)]
         void Fill([In] int nColor);
-        [DispId(0x34), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(52), MethodImpl(MethodImplOptions.InternalCall)]
         int Mean();
         /// <summary>
         /// CreateMultipageTiff, AddImage and CloseMultipageTiff share state held in the native
         /// object, so calls from different threads should not interleave on one instance.
         /// </summary>
-        [DispId(0x35), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(53), MethodImpl(MethodImplOptions.InternalCall)]
         void CreateMultipageTiff([In, MarshalAs(UnmanagedType.BStr)] string strTiff);
-        [DispId(0x36), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(54), MethodImpl(MethodImplOptions.InternalCall)]
         void AddImage([In, MarshalAs(UnmanagedType.BStr)] string strImage);
-        [DispId(0x37), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(55), MethodImpl(MethodImplOptions.InternalCall)]
         void CloseMultipageTiff();
     }
 
