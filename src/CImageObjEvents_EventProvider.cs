@@ -12,9 +12,8 @@ namespace ImageFx {
 		private UCOMIConnectionPoint m_ConnectionPoint;
 		private void Init() {
 			UCOMIConnectionPoint pCP = null;
-			// Interface ID of the event source, given as raw bytes; it must match the events
-			// interface the component exposes.
-			Guid iIID = new Guid(new byte[] { 132, 227, 160, 25, 97, 35, 215, 64, 158, 210, 73, 164, 157, 78, 20, 121 });
+			// Interface ID of the event source: the events interface the component exposes.
+			Guid iIID = typeof(_IImageObjEvents).GUID;
 			this.m_ConnectionPointContainer.FindConnectionPoint(ref iIID, out pCP);
 			this.m_ConnectionPoint = (UCOMIConnectionPoint)pCP;
 			this.m_aEventSinkHelpers = new ArrayList();
