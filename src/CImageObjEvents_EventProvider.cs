@@ -11,11 +11,9 @@ namespace ImageFx {
 		private ArrayList m_aEventSinkHelpers;
 		private UCOMIConnectionPoint m_ConnectionPoint;
 		private void Init() {
-			UCOMIConnectionPoint pCP = null;
 			// Interface ID of the event source: the events interface the component exposes.
 			Guid iIID = typeof(_IImageObjEvents).GUID;
-			this.m_ConnectionPointContainer.FindConnectionPoint(ref iIID, out pCP);
-			this.m_ConnectionPoint = (UCOMIConnectionPoint)pCP;
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref iIID, out this.m_ConnectionPoint);
 			this.m_aEventSinkHelpers = new ArrayList();
 		}
 
